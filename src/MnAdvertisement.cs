@@ -5,7 +5,7 @@ using System.Xml;
 
 public class MnAdvertisement : Singleton<MnAdvertisement>
 {
-    private string urlPath;
+    public string urlPath;
     private bool isSet;
     private string idInterstitialAdvert;
     private static Dictionary<string, string> infoAdvert = new Dictionary<string, string>();

@@ -9,7 +9,7 @@ public class MnAssets : Singleton<MnAssets>
     public Texture2D defaultTexture;
     public SaveAssetBody saveAssetBodyCur;
     public DB0 dbSaveAssetBody;
-    public DBM0 dbBody, dbColor, dbLight, dbDolly;
+    public DBM0 dbBody, dbColor, dbWheel, dbLight, dbDolly;
 
     private void Awake()
     {

@@ -5,32 +5,32 @@ public class MnFacebook : Singleton<MnFacebook>
 {
     private void Start()
     {
-        Singleton<SPFacebook>.Instance.Init();
+        SA.Common.Pattern.Singleton<SPFacebook>.Instance.Init();
     }
 
     public void Login()
     {
         // Subscribes before Login so the result is not missed; OnAuth unsubscribes itself.
         SPFacebook.OnAuthCompleteAction += OnAuth;
-        Singleton<SPFacebook>.Instance.Login();
+        SA.Common.Pattern.Singleton<SPFacebook>.Instance.Login();
     }
 
     public void Logout()
     {
         SPFacebook.OnLogOut += OnLogout;
-        Singleton<SPFacebook>.Instance.Logout();
+        SA.Common.Pattern.Singleton<SPFacebook>.Instance.Logout();
     }
 
     private void LoadUserData()
     {
         SPFacebook.OnUserDataRequestCompleteAction += OnUserDataLoaded;
-        Singleton<SPFacebook>.Instance.LoadUserData();
+        SA.Common.Pattern.Singleton<SPFacebook>.Instance.LoadUserData();
     }
 
     private void LoadProfileImage()
     {
-        Singleton<SPFacebook>.Instance.userInfo.OnProfileImageLoaded += ProfileImageLoaded;
-        Singleton<SPFacebook>.Instance.userInfo.LoadProfileImage(FB_ProfileImageSize.normal);
+        SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.OnProfileImageLoaded += ProfileImageLoaded;
+        SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.LoadProfileImage(FB_ProfileImageSize.normal);
     }
 
     public void LikePage()
@@ -52,7 +52,7 @@ public class MnFacebook : Singleton<MnFacebook>
         }
 
         // Uses the SDK login state rather than the result alone.
-        Singleton<MnPlayer>.ins.saveProfile.fbLog = Singleton<SPFacebook>.Instance.IsLoggedIn;
+        Singleton<MnPlayer>.ins.saveProfile.fbLog = SA.Common.Pattern.Singleton<SPFacebook>.Instance.IsLoggedIn;
 
         if (Singleton<MnPlayer>.ins.saveProfile.fbLog)
         {
@@ -83,7 +83,7 @@ public class MnFacebook : Singleton<MnFacebook>
         if (result.IsSucceeded)
         {
             // Replaces the random name set in MnPlayer.Awake with the profile name.
-            Singleton<MnPlayer>.ins.savePlayer.pName = Singleton<SPFacebook>.Instance.userInfo.Name;
+            Singleton<MnPlayer>.ins.savePlayer.pName = SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.Name;
             LoadProfileImage();
         }
 
@@ -92,7 +92,7 @@ public class MnFacebook : Singleton<MnFacebook>
 
     private void ProfileImageLoaded(FB_UserInfo userInfo)
     {
-        Singleton<SPFacebook>.Instance.userInfo.OnProfileImageLoaded -= ProfileImageLoaded;
+        SA.Common.Pattern.Singleton<SPFacebook>.Instance.userInfo.OnProfileImageLoaded -= ProfileImageLoaded;
         // Saves immediately so the picture survives a restart.
         Singleton<MnPlayer>.ins.saveProfile.SetProfilePicture(userInfo.GetProfileImage(FB_ProfileImageSize.normal));
         Singleton<MnPlayer>.ins.Save();

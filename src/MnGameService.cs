@@ -19,7 +19,7 @@ public class MnGameService : Singleton<MnGameService>
         // Subscribed before Connect so the callbacks are not missed.
         UM_GameServiceManager.OnPlayerDisconnected += OnPlayerDisconnected;
         UM_GameServiceManager.OnPlayerConnected += OnPlayerConnected;
-        Singleton<UM_GameServiceManager>.Instance.Connect();
+        SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.Connect();
     }
 
     private void OnPlayerConnected()
@@ -29,7 +29,7 @@ public class MnGameService : Singleton<MnGameService>
         UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
         PlayerPrefs.SetInt("LoginGameService", 1);
         // Leaderboards load only after a connection.
-        Singleton<GooglePlayManager>.Instance.LoadLeaderBoards();
+        SA.Common.Pattern.Singleton<GooglePlayManager>.Instance.LoadLeaderBoards();
     }
 
     private void OnPlayerDisconnected()

@@ -243,6 +243,23 @@ public class MnGarageUI : Singleton<MnGarageUI> {
 
     public void SelectWheel(byte id)
     {
+        lastWheel = Singleton<MnAssets>.ins.dbWheel.GetByID(id) as AssetWheel;
+        // Rebuilds from the saved record first, then fits part slot 1 with the previewed wheel.
+        builderAll.BuildData(new BuilderData(Singleton<MnAssets>.ins.saveAssetBodyCur));
+        builderAll.BuildAll();
+        builderAll.BuildPart(1, lastWheel.id);
+
+        // Like paints, a wheel is kept as the car's last wheel only if it is free or bought.
+        if (lastWheel.price == 0 || ArrayEx.Get<bool>(Singleton<MnAssets>.ins.saveAssetBodyCur.wheels, lastWheel.id))
+        {
+            refSelectButton.SetActive(true);
+            Singleton<MnAssets>.ins.saveAssetBodyCur.lastWheel = lastWheel.id;
+        }
+        else
+            refSelectButton.SetActive(false);
+
+        SetPrice(lastWheel.price);
+        lastMenu = "wheel";
     }
 
     /// <summary>

@@ -8,7 +8,7 @@ public class MnInput : Singleton<MnInput>
     public int gear;
     public InputType inputType;
     public Gyro gyro;
-    public System.Action onSetGear;
+    public System.Action onSetGear = () => { };
 
     /// <summary>
     /// Gyro mode overrides only horizontal. vertical and jump keep their last values, including
@@ -54,7 +54,6 @@ public class MnInput : Singleton<MnInput>
     public void SetGear(int value)
     {
         gear    = value;
-        // onSetGear has no default handler, so it must be assigned before SetGear is called.
         onSetGear();
     }
 }

@@ -41,7 +41,7 @@ public class MnScorePanel : Singleton<MnScorePanel> {
 
         SetCharacterSprites(Singleton<MnAssets>.ins.questCharacterSprite);
         losePanel.SetActive(true);
-        xLib.Singleton<xLib.libAdvert.MnAdvert>.ins.TryShowInterstitial();
+        Singleton<xLib.libAdvert.MnAdvert>.ins.TryShowInterstitial();
     }
 
     public void SetWinPanel() {
@@ -56,7 +56,7 @@ public class MnScorePanel : Singleton<MnScorePanel> {
         // Mission 0 shows the demo panel and gives no reward.
         if (StMission.id == 0) {
             demoPanel.SetActive(true);
-            xLib.Singleton<xLib.libAdvert.MnAdvert>.ins.TryShowInterstitial();
+            Singleton<xLib.libAdvert.MnAdvert>.ins.TryShowInterstitial();
         } else {
             StartCoroutine(WinPanelAnim());
         }
@@ -139,7 +139,7 @@ public class MnScorePanel : Singleton<MnScorePanel> {
         Singleton<MnPlayer>.ins.SetLeaderboard(StMission.id, tempScore);
 
         yield return StartCoroutine(CoroutineUtils.WaitForUnscaledSeconds(0.5f));
-        xLib.Singleton<xLib.libAdvert.MnAdvert>.ins.TryShowInterstitial();
+        Singleton<xLib.libAdvert.MnAdvert>.ins.TryShowInterstitial();
         yield return StartCoroutine(CoroutineUtils.WaitForUnscaledSeconds(0.5f)); 
         // The buttons appear only after the ad attempt, so the panel cannot be left while the
         // count-up runs.

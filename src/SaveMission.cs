@@ -13,6 +13,10 @@ public class SaveMission : ISerializable
 	public bool[] unlocked;
 	public int[] score;
 
+	public SaveMission ()
+	{
+	}
+
 	public SaveMission (SerializationInfo info, StreamingContext context)
 	{	
 		// Reset the property value using the GetValue method.				

@@ -51,6 +51,10 @@ public class SavePlayer : ISerializable
 
 	public string quality = "Low";
 
+	public SavePlayer ()
+	{
+	}
+
 	public SavePlayer (SerializationInfo info, StreamingContext context)
 	{	
 		// Reset the property value using the GetValue method.		

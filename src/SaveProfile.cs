@@ -15,6 +15,10 @@ public class SaveProfile : ISerializable
 
 	byte[] pPicB;
 
+	public SaveProfile ()
+	{
+	}
+
 	public SaveProfile (SerializationInfo info, StreamingContext context)
 	{	
 		GetValue.MyGetBool (info, ref fbLog, "fbLog");

@@ -147,6 +147,10 @@ public static class Commands
         {
             return "[" + string.Join(", ", list.Cast<object>().Select(Text)) + "]";
         }
+        if (value != null && !(value is string) && value.GetType().IsDefined(typeof(SerializableAttribute), false) && !value.GetType().IsValueType)
+        {
+            return "{" + string.Join(", ", value.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public).Select(f => f.Name + "=" + Text(f.GetValue(value)))) + "}";
+        }
         return value == null ? "null" : System.Convert.ToString(value, CultureInfo.InvariantCulture);
     }
 }

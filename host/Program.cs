@@ -32,7 +32,7 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message);
+                Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim());
             }
         }
         // Closing the game sends OnApplicationQuit, as the device does.

@@ -375,8 +375,8 @@ public static class Scenes
         all.onSuccess = new System.Collections.Generic.List<EventDelegate>();
         EventDelegate.Set(all.onSuccess, () => Singleton<MnStore>.ins.UiAllVehicles(false));
 
-        Add<LoaderHelper>("GarageButton").levelName = "Garage";
-        Add<LoaderHelper>("PlayButton").levelNo = 3;
+        Add<LoaderHelper>("ToGarage").levelName = "Garage";
+        Add<LoaderHelper>("ToMission").levelNo = 3;
     }
 
     static ToggleObjects Toggle(string name, Transform parent, EventDelegate.Callback onChange)
@@ -410,13 +410,13 @@ public static class Scenes
         garage.colorButtons = Add<ColorSelect>("ColorButtons", garage.scrollMenu.transform);
         garage.colorButtons.locks = Locks(garage.colorButtons.transform, colors.Length);
 
-        PowersPanel powers = Add<PowersPanel>("PowersPanel", garage.transform);
+        PowersPanel powers = garage.powersPanel = Add<PowersPanel>("PowersPanel", garage.transform);
         powers.infos = new[] { Add<UILabel>("CarName", powers.transform) };
         powers.sprites = new[] { Add<UISprite>("SpeedBar", powers.transform), Add<UISprite>("AccelerationBar", powers.transform), Add<UISprite>("SteerBar", powers.transform) };
         powers.labels = new[] { Add<UILabel>("Speed", powers.transform), Add<UILabel>("Acceleration", powers.transform), Add<UILabel>("Steer", powers.transform) };
         powers.licences = new[] { Go("LicenceB", powers.transform), Go("LicenceA", powers.transform) };
 
-        StatusPanel status = Add<StatusPanel>("StatusPanel", garage.transform);
+        StatusPanel status = garage.statusPanel = Add<StatusPanel>("StatusPanel", garage.transform);
         status.sprites = new[] { Add<UISprite>("DamageBar", status.transform), Add<UISprite>("FuelBar", status.transform) };
         status.colors = new[] { Color.red, Color.green };
 
@@ -486,7 +486,8 @@ public static class Scenes
         MnControlUI control = Add<MnControlUI>("MnControlUI");
         control.controlUI = Go("ControlUI", control.transform);
         control.pauseUI = Go("PauseUI", control.transform, false);
-        Add<ButtonDir>("ButtonDir", control.controlUI.transform).speed = 2f;
+        // The on-screen steering buttons; hidden unless the player steers with them.
+        Add<ButtonDir>("ButtonDir", control.controlUI.transform, false).speed = 2f;
         Add<InputCor>("InputCor", control.controlUI.transform);
         SensorUI sensorUI = Add<SensorUI>("SensorUI", control.controlUI.transform);
         sensorUI.colors = new[] { Color.red, Color.green };

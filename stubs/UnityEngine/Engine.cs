@@ -44,6 +44,11 @@ namespace UnityEngine
         /// <summary>Forgets every scene, object and timer, as a new run of the player would.</summary>
         public static void Reset()
         {
+            foreach (GameObject go in objects)
+            {
+                go.destroyed = true;
+                go.components.ForEach(c => c.destroyed = true);
+            }
             scenes.Clear();
             objects.Clear();
             coroutines.Clear();

@@ -187,7 +187,8 @@ public static class Scenes
         SolidCam solid = cam.points[0].gameObject.AddComponent<SolidCam>();
         CamDistance distance = root.AddComponent<CamDistance>();
         distance.origin = root.transform;
-        distance.target = cam.points[0];
+        distance.target = Go("OuterAim", root.transform).transform;
+        distance.target.localPosition = places[0];
         distance.distance = 6f;
         distance.mask = ~0;
         distance.setDistance = new EventFloat();

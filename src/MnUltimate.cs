@@ -19,8 +19,8 @@ public class MnUltimate : Singleton<MnUltimate>
 
 	void Start ()
 	{
-		
-
+		// A later scene's copy finds the manager already inited, so it registers here.
+		RegisterCallbacks (true);
 	}
 
 	void OnDestroy ()

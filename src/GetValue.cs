@@ -8,42 +8,27 @@ public static class GetValue
 {
     public static void MyGetInt(SerializationInfo info, ref int field, string name)
     {
-        if (Has(info, name))
-        {
-            field = info.GetInt32(name);
-        }
+        MyGetObject(info, ref field, name);
     }
 
     public static void MyGetLong(SerializationInfo info, ref long field, string name)
     {
-        if (Has(info, name))
-        {
-            field = info.GetInt64(name);
-        }
+        MyGetObject(info, ref field, name);
     }
 
     public static void MyGetByte(SerializationInfo info, ref byte field, string name)
     {
-        if (Has(info, name))
-        {
-            field = info.GetByte(name);
-        }
+        MyGetObject(info, ref field, name);
     }
 
     public static void MyGetBool(SerializationInfo info, ref bool field, string name)
     {
-        if (Has(info, name))
-        {
-            field = info.GetBoolean(name);
-        }
+        MyGetObject(info, ref field, name);
     }
 
     public static void MyGetString(SerializationInfo info, ref string field, string name)
     {
-        if (Has(info, name))
-        {
-            field = info.GetString(name);
-        }
+        MyGetObject(info, ref field, name);
     }
 
     public static void MyGetObject<T>(SerializationInfo info, ref T field, string name)

@@ -87,8 +87,6 @@ public static class Scenes
         dbSaveAssetBody.assets = new AssetMain[0];
 
         bodyChildPrefab = Go("BodyChild");
-        bodyChildPrefab.AddComponent<BodyTrigger>();
-        bodyChildPrefab.AddComponent<SphereCollider>().radius = 1f;
 
         mainCamPrefab = BuildMainCam();
     }
@@ -149,6 +147,7 @@ public static class Scenes
         sensor.front = new[] { front };
         sensor.back = new[] { back };
         car.AddComponent<EffectsBody>().parkSensor = sensor;
+        Add<BodyTrigger>("BodyTrigger", car.transform).gameObject.AddComponent<SphereCollider>().radius = 1f;
 
         SpeedEffect speed = Add<SpeedEffect>("SpeedEffect", car.transform);
         speed.rangeX = new Vector2(-0.2f, 0.2f);

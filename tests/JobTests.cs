@@ -263,8 +263,8 @@ public class JobTests : GameTest
         Assert.Equal(Find("SpawnPoint").transform.position, car.transform.position);
         Assert.Equal(Color.green, car.GetComponent<BuilderAll>().paints[0]);
         Assert.Same(car.transform, Singleton<MnMainCam>.ins.transform.parent);
-        GameObject body = Find("BodyChild(Clone)");
-        Assert.Same(car.transform, body.transform.parent);
+        Assert.Same(car.transform, Find("BodyChild(Clone)").transform.parent);
+        GameObject body = Find("BodyTrigger");
 
         Commands.Contact(Find("TrafficBody"), Find("StopObj"));
         Assert.Equal(0, Singleton<MnMission>.ins.penalty);

@@ -175,7 +175,7 @@ public class RuleTests : GameTest
     public void TheGpsStopsAtItsLastPoint()
     {
         Run(3);
-        GameObject body = Find("BodyChild(Clone)");
+        GameObject body = Find("BodyTrigger");
         for (int i = 0; i < 5; i++)
         {
             Commands.Contact(body, Find(Singleton<MnGPS>.ins.curPoint.name));

@@ -187,11 +187,6 @@ namespace UnityEngine
             return GetInt(key, 0);
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
         public static void SetInt(string key, int value)
         {
             Values[key] = value;

@@ -21,52 +21,32 @@ namespace UnityEngine
     {
     }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute
-    {
-    }
-
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class ExecuteInEditMode : Attribute
     {
     }
 
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
 
     /// <summary>
-    /// Pixels in memory. EncodeToJPG and LoadImage use a plain codec (width, height, then RGBA
-    /// bytes) that keeps the size and the pixels.
+    /// Pixels in memory, four bytes each (RGBA). EncodeToJPG and LoadImage use a plain codec
+    /// (width, height, then the pixels) that keeps the size and the pixels.
     /// </summary>
     public class Texture2D : Object
     {
-        Color32[] pixels;
+        byte[] pixels;
         public int width { get; private set; }
         public int height { get; private set; }
 
         public Texture2D(int width, int height)
         {
-            Resize(width, height);
+            this.width = width;
+            this.height = height;
+            pixels = new byte[width * height * 4];
         }
 
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height)
         {
-        }
-
-        void Resize(int w, int h)
-        {
-            width = w;
-            height = h;
-            pixels = new Color32[w * h];
-        }
-
-        public Color GetPixel(int x, int y)
-        {
-            return pixels[y * width + x];
-        }
-
-        public void SetPixel(int x, int y, Color color)
-        {
-            pixels[y * width + x] = color;
         }
 
         public void Apply()
@@ -75,16 +55,10 @@ namespace UnityEngine
 
         public byte[] EncodeToJPG()
         {
-            var data = new byte[8 + pixels.Length * 4];
+            var data = new byte[8 + pixels.Length];
             BitConverter.GetBytes(width).CopyTo(data, 0);
             BitConverter.GetBytes(height).CopyTo(data, 4);
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                data[8 + i * 4] = pixels[i].r;
-                data[9 + i * 4] = pixels[i].g;
-                data[10 + i * 4] = pixels[i].b;
-                data[11 + i * 4] = pixels[i].a;
-            }
+            pixels.CopyTo(data, 8);
             return data;
         }
 
@@ -99,40 +73,10 @@ namespace UnityEngine
             {
                 return false;
             }
-            Resize(w, h);
-            for (int i = 0; i < pixels.Length; i++)
-            {
-                pixels[i] = new Color32(data[8 + i * 4], data[9 + i * 4], data[10 + i * 4], data[11 + i * 4]);
-            }
+            width = w;
+            height = h;
+            pixels = data[8..];
             return true;
-        }
-    }
-
-    public struct Color32
-    {
-        public byte r, g, b, a;
-
-        public Color32(byte r, byte g, byte b, byte a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        }
-
-        public static implicit operator Color(Color32 c)
-        {
-            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-        }
-
-        static byte ToByte(float value)
-        {
-            return (byte)Mathf.RoundToInt(Mathf.Clamp01(value) * 255f);
         }
     }
 

@@ -46,11 +46,6 @@ namespace UnityEngine
             return default(T);
         }
 
-        public bool CompareTag(string value)
-        {
-            return gameObject.tag == value;
-        }
-
         public void SendMessage(string methodName, object value)
         {
             gameObject.SendMessage(methodName, value);
@@ -74,11 +69,6 @@ namespace UnityEngine
                 Engine.Wake(gameObject);
             }
         }
-
-        public bool isActiveAndEnabled
-        {
-            get { return isEnabled && gameObject.activeInHierarchy; }
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -88,19 +78,9 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
 
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
-        }
-
         public void Invoke(string methodName, float time)
         {
             Engine.Invoke(this, methodName, time);
-        }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
         }
     }
 }

@@ -448,11 +448,6 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            coroutines.RemoveAll(co => co.owner == owner);
-        }
-
         internal static void Invoke(MonoBehaviour owner, string method, float delay)
         {
             timers.Add(new Timer { owner = owner, method = method, time = Time.time + delay });

@@ -99,11 +99,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public bool CompareTag(string value)
-        {
-            return tag == value;
-        }
-
         /// <summary>
         /// Calls the named method on every script of this object that declares it (the host
         /// delivers trigger contacts and clicks with it).

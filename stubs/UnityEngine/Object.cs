@@ -103,7 +103,7 @@ namespace UnityEngine
 
     /// <summary>
     /// Instantiate's copy: every GameObject of the hierarchy and the serialized fields of its
-    /// components (public or [SerializeField], not [NonSerialized]); references into the original
+    /// components (public, not [NonSerialized]); references into the original
     /// hierarchy point at their copies, [Serializable] classes and arrays are copied deep.
     /// </summary>
     static class Cloner
@@ -184,7 +184,7 @@ namespace UnityEngine
                     {
                         continue;
                     }
-                    if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null && t.Namespace != "UnityEngine")
+                    if (!f.IsPublic)
                     {
                         continue;
                     }

@@ -8,8 +8,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale = 1f;
 
@@ -19,13 +17,11 @@ namespace UnityEngine
             unscaledDeltaTime = frame;
             deltaTime = frame * timeScale;
             time += deltaTime;
-            unscaledTime += frame;
-            realtimeSinceStartup += frame;
         }
 
         internal static void Reset()
         {
-            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0f;
+            deltaTime = unscaledDeltaTime = time = 0f;
             frameCount = 0;
             timeScale = 1f;
         }
@@ -61,11 +57,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             System.Console.WriteLine(message);
-        }
-
-        public static void LogError(object message)
-        {
-            System.Console.WriteLine("Error: " + message);
         }
     }
 }

@@ -12,18 +12,12 @@ namespace AudienceNetwork
         public Action InterstitialAdDidClick;
         public Action InterstitialAdWillClose;
 
-        public string PlacementId { get; private set; }
-
-        private GameObject owner;
-
         public InterstitialAd(string placementId)
         {
-            PlacementId = placementId;
         }
 
         public void Register(GameObject gameObject)
         {
-            owner = gameObject;
         }
 
         public void LoadAd()
@@ -49,7 +43,6 @@ namespace AudienceNetwork
         // A disposed ad reports nothing more.
         public void Dispose()
         {
-            owner = null;
             InterstitialAdDidLoad = null;
             InterstitialAdDidFailWithError = null;
             InterstitialAdWillLogImpression = null;

@@ -11,16 +11,8 @@ namespace GoogleMobileAds.Api
         public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<EventArgs> OnAdLeavingApplication;
 
-        public string AdUnitId { get; private set; }
-        public AdSize Size { get; private set; }
-        public AdPosition Position { get; private set; }
-        public bool IsVisible { get; private set; }
-
         public BannerView(string adUnitId, AdSize adSize, AdPosition position)
         {
-            AdUnitId = adUnitId;
-            Size = adSize;
-            Position = position;
         }
 
         public void LoadAd(AdRequest request)
@@ -30,19 +22,16 @@ namespace GoogleMobileAds.Api
 
         public void Show()
         {
-            IsVisible = true;
             OnAdOpening?.Invoke(this, EventArgs.Empty);
         }
 
         public void Hide()
         {
-            IsVisible = false;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
         public void Destroy()
         {
-            IsVisible = false;
         }
     }
 }

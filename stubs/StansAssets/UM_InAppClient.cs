@@ -42,10 +42,4 @@ public class UM_InAppClient
     {
         testAllowed.Add(id);
     }
-
-    // TEST ONLY: marks the product as already bought. No start, setting or scene may call it.
-    public void SetTestOwned(string id)
-    {
-        purchased.Add(id);
-    }
 }

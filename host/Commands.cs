@@ -30,6 +30,9 @@ public static class Commands
             case "tilt":
                 Input.acceleration = new Vector3(Number(words[1]), Number(words[2]), Number(words[3]));
                 break;
+            case "drive":
+                Drive(Find(words[1]), new Vector3(Number(words[2]), Number(words[3]), Number(words[4])), int.Parse(words[5]));
+                break;
             case "contact":
                 Contact(Find(words[1]), Find(words[2]));
                 Engine.Flush();
@@ -81,11 +84,26 @@ public static class Commands
         return found;
     }
 
-    /// <summary>What a UI button's event does: a public method of one of the object's components.</summary>
+    /// <summary>
+    /// A tap on a button that the scene built: its onClick list, or its method with one of the
+    /// arguments the scene gave it. Anything else is not a button.
+    /// </summary>
     public static void Click(string objectName, string method, string argument)
     {
+        GameObject go = Find(objectName);
+        SceneButton button = go.GetComponents<SceneButton>().FirstOrDefault(b => b.method == method
+            && (argument == null ? b.arguments.Length == 0 : b.arguments.Contains(argument)));
+        if (button == null)
+        {
+            throw new ArgumentException("not a button: " + objectName + " " + method + (argument == null ? "" : " " + argument));
+        }
+        if (button.onClick != null)
+        {
+            EventDelegate.Execute(button.onClick);
+            return;
+        }
         int count = argument == null ? 0 : 1;
-        foreach (MonoBehaviour component in Find(objectName).GetComponents<MonoBehaviour>())
+        foreach (MonoBehaviour component in go.GetComponents<MonoBehaviour>())
         {
             MethodInfo m = component.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(x => x.Name == method && x.GetParameters().Length == count);
@@ -120,10 +138,25 @@ public static class Commands
         b.SendMessage("OnTriggerEnter", colliderA);
     }
 
+    /// <summary>Moves an object evenly to target over the frames, facing where it goes, as the physics moves a car.</summary>
+    static void Drive(GameObject go, Vector3 target, int frames)
+    {
+        Vector3 start = go.transform.position;
+        if (target != start)
+        {
+            go.transform.rotation = Quaternion.LookRotation(target - start);
+        }
+        for (int i = 1; i <= frames; i++)
+        {
+            go.transform.position = Vector3.Lerp(start, target, (float)i / frames);
+            Engine.Step(1);
+        }
+    }
+
     /// <summary>What the screen shows of an object: its state and its components' public fields.</summary>
     static void Show(GameObject go)
     {
-        Console.WriteLine(go.name + (go.activeInHierarchy ? " (shown)" : " (hidden)") + " at " + go.transform.position);
+        Console.WriteLine(go.name + (go.activeInHierarchy ? " (shown)" : " (hidden)") + " at " + go.transform.position + " rotation " + go.transform.rotation.eulerAngles);
         foreach (Component c in go.GetComponents<Component>())
         {
             if (c is Transform)

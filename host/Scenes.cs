@@ -1,5 +1,6 @@
 // The engine's part: the game's scenes and assets, built in code as the editor would have saved them.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.Audio;
@@ -19,6 +20,8 @@ public static class Scenes
     static Sprite defaultSprite;
     static AudioMixer mixer;
     static AudioClip[] musics;
+    static GoogleAdsBanner banner;
+    const int videoReward = 500;
 
     /// <summary>Makes the assets and adds the four scenes: 0 start, 1 Menu, 2 Garage, 3 Mission.</summary>
     public static void Setup()
@@ -65,6 +68,50 @@ public static class Scenes
     static Texture2D Blank(int size)
     {
         return new Texture2D(size, size) { name = "blank" };
+    }
+
+    /// <summary>A button of the screen: a tap calls method on target's object, with one of these arguments.</summary>
+    static void Button(Component target, string method, params string[] arguments)
+    {
+        SceneButton button = target.gameObject.AddComponent<SceneButton>();
+        button.method = method;
+        button.arguments = arguments;
+    }
+
+    /// <summary>A button whose tap runs what the scene sets: a fixed argument, or more than one call.</summary>
+    static void Button(GameObject go, string method, EventDelegate.Callback onClick)
+    {
+        SceneButton button = go.AddComponent<SceneButton>();
+        button.method = method;
+        button.onClick = new List<EventDelegate>();
+        EventDelegate.Set(button.onClick, onClick);
+    }
+
+    /// <summary>A button that loads a level through MnLoader.</summary>
+    static void Loader(string name, Transform parent, int level)
+    {
+        LoaderHelper loader = Add<LoaderHelper>(name, parent);
+        loader.levelNo = level;
+        Button(loader, "LoadLevelNo");
+    }
+
+    static xLib.xEventClass.EventUnity Event(UnityAction call)
+    {
+        var e = new xLib.xEventClass.EventUnity();
+        e.eventClass.AddPersistentListener(call);
+        return e;
+    }
+
+    /// <summary>A trigger that calls onEnter when the player's car drives into it.</summary>
+    static void Zone(string name, Vector3 position, float radius, UnityAction onEnter)
+    {
+        OnTrigger zone = Add<OnTrigger>(name);
+        zone.transform.position = position;
+        zone.gameObject.AddComponent<SphereCollider>().radius = radius;
+        zone.otherName = new string[0];
+        zone.otherTag = new[] { "Player" };
+        zone.eventUnityEnter = Event(onEnter);
+        zone.eventUnityExit = new xLib.xEventClass.EventUnity();
     }
 
     // --------------------------------------------------------------------------------------------
@@ -192,6 +239,7 @@ public static class Scenes
         distance.mask = ~0;
         distance.setDistance = new EventFloat();
         distance.setDistance.AddPersistentListener(solid.SetDistance);
+        Add<GpsArrow>("GpsArrow", root.transform).transform.localPosition = new Vector3(0, 2, 3);
         return root;
     }
 
@@ -222,6 +270,8 @@ public static class Scenes
         popup.infoLabel = Add<UILabel>("Info", popup.popup.transform);
         popup.acceptLabel = Add<UILabel>("AcceptLabel", popup.popup.transform);
         popup.cancelButton = Go("CancelButton", popup.popup.transform);
+        Button(popup, "AcceptButton");
+        Button(popup, "CancelButton");
 
         Tagged("MnActions").AddComponent<MnActions>();
 
@@ -263,6 +313,20 @@ public static class Scenes
         MnStore store = Tagged("MnStore").AddComponent<MnStore>();
         store.uiStore = Go("UiStore", store.transform, false);
         store.uiAllVehicles = Go("UiAllVehicles", store.transform, false);
+        Button(store, "UiStore", "True", "False");
+        Button(store, "UiAllVehicles", "True", "False");
+        PurchaseButton cash = Add<PurchaseButton>("CashPack", store.uiStore.transform);
+        cash.id = "Cash10000";
+        cash.reward = 10000;
+        cash.priceLabel = Add<UILabel>("Price", cash.transform);
+        Button(cash, "TryPurchase");
+        PurchaseButton all = Add<PurchaseButton>("AllVehicles", store.uiAllVehicles.transform);
+        all.id = "AllVehicles";
+        all.priceLabel = Add<UILabel>("Price", all.transform);
+        all.onSuccess = new List<EventDelegate>();
+        EventDelegate.Set(all.onSuccess, () => Singleton<MnStore>.ins.UiAllVehicles(false));
+        Button(all, "TryPurchase");
+        Button(Go("Restore", store.uiStore.transform), "RestorePuchases", () => Singleton<MnPurchase>.ins.RestorePuchases());
         MnSettings settings = Tagged("MnSettings").AddComponent<MnSettings>();
         settings.uiSettings = Go("UiSettings", settings.transform, false);
         MnBarTop bar = Tagged("MnBarTop").AddComponent<MnBarTop>();
@@ -287,7 +351,7 @@ public static class Scenes
         advert.interstitial = Adverts("Interstitial", "AdvertOrderInterstitial", advert.transform, false);
         advert.rewarded = Adverts("Rewarded", "AdvertOrderRewarded", advert.transform, true);
         Tagged("MnUnityAds").AddComponent<MnUnityAds>().key = "UnityGame";
-        GoogleAdsBanner banner = Tagged("GoogleAdsBanner").AddComponent<GoogleAdsBanner>();
+        banner = Tagged("GoogleAdsBanner").AddComponent<GoogleAdsBanner>();
         banner.key = "GoogleBanner";
         banner.adPosition = GoogleMobileAds.Api.AdPosition.Bottom;
         banner.onLoad = new UnityEvent();
@@ -342,9 +406,14 @@ public static class Scenes
         BuildSingletons(false);
         LoaderHelper next = Add<LoaderHelper>("Boot");
         next.levelNo = 1;
-        OnStart_ start = next.gameObject.AddComponent<OnStart_>();
-        start.eventUnity = new xLib.xEventClass.EventUnity();
-        start.eventUnity.eventClass.AddPersistentListener(next.LoadLevelNo);
+        next.gameObject.AddComponent<OnStart_>().eventUnity = Event(next.LoadLevelNo);
+    }
+
+    /// <summary>The banner loads when the scene starts and shows once loaded.</summary>
+    static void BannerOnStart()
+    {
+        banner.gameObject.AddComponent<OnStart_>().eventUnity = Event(banner.Load);
+        banner.onLoad.AddPersistentListener(banner.Show);
     }
 
     static void BuildMenu()
@@ -353,30 +422,26 @@ public static class Scenes
         MnMenu menu = Add<MnMenu>("MnMenu");
         menu.avatarPlayer = Add<UI2DSprite>("AvatarPlayer", menu.transform);
         menu.avatarCompany = Add<UI2DSprite>("AvatarCompany", menu.transform);
+        BannerOnStart();
+        Button(Singleton<MnGameService>.ins, "GameServiceLogin");
+        Button(Singleton<MnLoader>.ins, "Quit");
+        Button(Singleton<MnSettings>.ins, "UiSettings", "True", "False");
 
         Transform ui = Singleton<MnSettings>.ins.uiSettings.transform;
         SettingsWindow window = Add<SettingsWindow>("SettingsWindow", ui);
         window.music = Toggle("Music", ui, window.Music);
         window.effects = Toggle("Effects", ui, window.Effects);
         window.facebook = Toggle("Facebook", ui, window.Facebook);
-        window.cam = Choice("CamChoice", ui, window.Cam);
-        window.control = Choice("ControlChoice", ui, window.Control);
-        window.layout = Choice("LayoutChoice", ui, window.Layout);
-        window.quality = Choice("QualityChoice", ui, window.Quality);
+        window.cam = Choice("CamChoice", ui, window.Cam, "Outer", "Fly", "Inner", "Front", "Top");
+        window.control = Choice("ControlChoice", ui, window.Control, "Gyro", "SteeringWheel", "Button", "Hardware");
+        window.layout = Choice("LayoutChoice", ui, window.Layout, "Left", "Right");
+        window.quality = Choice("QualityChoice", ui, window.Quality, QualitySettings.names);
+        Button(window, "ResetGame");
 
-        Transform store = Singleton<MnStore>.ins.uiStore.transform;
-        PurchaseButton cash = Add<PurchaseButton>("CashPack", store);
-        cash.id = "Cash10000";
-        cash.reward = 10000;
-        cash.priceLabel = Add<UILabel>("Price", cash.transform);
-        PurchaseButton all = Add<PurchaseButton>("AllVehicles", Singleton<MnStore>.ins.uiAllVehicles.transform);
-        all.id = "AllVehicles";
-        all.priceLabel = Add<UILabel>("Price", all.transform);
-        all.onSuccess = new System.Collections.Generic.List<EventDelegate>();
-        EventDelegate.Set(all.onSuccess, () => Singleton<MnStore>.ins.UiAllVehicles(false));
-
-        Add<LoaderHelper>("ToGarage").levelName = "Garage";
-        Add<LoaderHelper>("ToMission").levelNo = 3;
+        LoaderHelper toGarage = Add<LoaderHelper>("ToGarage");
+        toGarage.levelName = "Garage";
+        Button(toGarage, "LoadLevelName");
+        Loader("ToMission", null, 3);
     }
 
     static ToggleObjects Toggle(string name, Transform parent, EventDelegate.Callback onChange)
@@ -385,13 +450,15 @@ public static class Scenes
         toggle.on = Go("On", toggle.transform);
         toggle.off = Go("Off", toggle.transform);
         EventDelegate.Set(toggle.onChange, onChange);
+        Button(toggle, "Toggle");
         return toggle;
     }
 
-    static UIPopupHelper Choice(string name, Transform parent, EventDelegate.Callback onChange)
+    static UIPopupHelper Choice(string name, Transform parent, EventDelegate.Callback onChange, params string[] values)
     {
         UIPopupHelper choice = Add<UIPopupHelper>(name, parent);
         EventDelegate.Set(choice.onChange, onChange);
+        Button(choice, "Select", values);
         return choice;
     }
 
@@ -409,6 +476,14 @@ public static class Scenes
         garage.wheelButtons.locks = Locks(garage.wheelButtons.transform, wheels.Length);
         garage.colorButtons = Add<ColorSelect>("ColorButtons", garage.scrollMenu.transform);
         garage.colorButtons.locks = Locks(garage.colorButtons.transform, colors.Length);
+        Button(garage, "SwapCar", "1", "-1");
+        foreach (string method in new[] { "BuyButtonClick", "SelectButtonClick", "ColorShop", "WheelShop", "RepairShop", "FuelButton", "RepairButton" })
+        {
+            Button(garage, method);
+        }
+        Button(garage.wheelButtons, "SelectWheel", Ids(wheels.Length));
+        Button(garage.colorButtons, "SelectColor", Ids(colors.Length));
+        BannerOnStart();
 
         PowersPanel powers = garage.powersPanel = Add<PowersPanel>("PowersPanel", garage.transform);
         powers.infos = new[] { Add<UILabel>("CarName", powers.transform) };
@@ -423,6 +498,16 @@ public static class Scenes
         garage.cam = Add<RotateTarget>("GarageCam");
         garage.panelAlpha = garage.gameObject.AddComponent<TweenAlpha>();
         Go("PanelsAlpha").AddComponent<PanelsAlpha>();
+    }
+
+    static string[] Ids(int count)
+    {
+        var ids = new string[count];
+        for (int i = 0; i < count; i++)
+        {
+            ids[i] = i.ToString();
+        }
+        return ids;
     }
 
     static GameObject[] Locks(Transform parent, int count)
@@ -453,20 +538,13 @@ public static class Scenes
             point.AddComponent<SphereCollider>().radius = 3f;
             gps.points[i] = point.transform;
         }
-        Add<GpsArrow>("GpsArrow");
 
         Marker("StopObj", new Vector3(0, 0, 20), 180f);
         Marker("WayObj", new Vector3(5, 0, 30), 180f);
-        OnTrigger finish = Add<OnTrigger>("Finish");
-        finish.transform.position = new Vector3(0, 0, 160);
-        finish.gameObject.AddComponent<SphereCollider>().radius = 5f;
-        finish.otherName = new string[0];
-        finish.otherTag = new[] { "Player" };
-        finish.eventUnityEnter = new xLib.xEventClass.EventUnity();
-        finish.eventUnityExit = new xLib.xEventClass.EventUnity();
 
         MnScorePanel score = Add<MnScorePanel>("MnScorePanel");
-        finish.eventUnityEnter.eventClass.AddPersistentListener(score.SetWinPanel);
+        Zone("Finish", new Vector3(0, 0, 160), 5f, score.SetWinPanel);
+        Zone("Fail", new Vector3(-20, 0, 100), 5f, score.SetLosePanel);
         score.demoPanel = Go("DemoPanel", score.transform, false);
         score.losePanel = Go("LosePanel", score.transform, false);
         score.winPanel = Go("WinPanel", score.transform, false);
@@ -480,15 +558,27 @@ public static class Scenes
         score.totalReward = Add<UILabel>("TotalReward", win);
         score.totalScore = Add<UILabel>("TotalScore", win);
         score.videoButton = Go("VideoButton", win, false);
+        Button(score.videoButton, "ShowAdRewarded", () => Singleton<MnUnity>.ins.ShowAdRewarded(videoReward));
         score.shareButton = Go("ShareButton", win, false);
         score.buttonsMenu = Go("ButtonsMenu", score.transform, false);
+        foreach (GameObject panel in new[] { score.buttonsMenu, score.losePanel, score.demoPanel })
+        {
+            Loader("Menu", panel.transform, 1);
+            Loader("Retry", panel.transform, 3);
+        }
 
         MnControlUI control = Add<MnControlUI>("MnControlUI");
+        Button(control, "PauseButton");
         control.controlUI = Go("ControlUI", control.transform);
         control.pauseUI = Go("PauseUI", control.transform, false);
-        // The on-screen steering buttons; hidden unless the player steers with them.
-        Add<ButtonDir>("ButtonDir", control.controlUI.transform, false).speed = 2f;
-        Add<InputCor>("InputCor", control.controlUI.transform);
+        Button(Go("Resume", control.pauseUI.transform), "PauseButton", control.PauseButton);
+        Loader("Menu", control.pauseUI.transform, 1);
+        MnAdvertisement advertisement = Singleton<MnAdvertisement>.ins;
+        advertisement.gameObject.AddComponent<OnStart_>().eventUnity = Event(() => advertisement.LoadInterstitialAdLate(1f));
+        control.pauseUI.AddComponent<OnEnable_>().eventUnity = Event(advertisement.ShowInterstitialAd);
+        Controls("LayoutLeft", control.controlUI.transform, "Left");
+        Controls("LayoutRight", control.controlUI.transform, "Right");
+        Button(Go("CamButton", control.controlUI.transform), "ChangeCam", () => Singleton<MnMainCam>.ins.ChangeCam(Singleton<MnMainCam>.ins.NextCam()));
         SensorUI sensorUI = Add<SensorUI>("SensorUI", control.controlUI.transform);
         sensorUI.colors = new[] { Color.red, Color.green };
         sensorUI.sensors = new[] { Add<UISprite>("SensorFront", sensorUI.transform), Add<UISprite>("SensorBack", sensorUI.transform) };
@@ -508,7 +598,9 @@ public static class Scenes
         passenger.transform.position = new Vector3(-5, 0, 5);
         passenger.AddComponent<Animator>();
         passenger.AddComponent<SphereCollider>();
-        passenger.AddComponent<PassengerTargetFollow>().enabled = false;
+        PassengerTargetFollow follow = passenger.AddComponent<PassengerTargetFollow>();
+        follow.enabled = false;
+        Zone("PassengerStop", new Vector3(-3, 0, 8), 3f, follow.Walk);
 
         GameObject traffic = Go("TrafficCar");
         traffic.transform.position = new Vector3(-3, 0, 40);
@@ -530,6 +622,27 @@ public static class Scenes
         flare.minDot = 0.5f;
         flare.transform.position = new Vector3(0, 10, 200);
         flare.transform.LookAt(Vector3.zero);
+    }
+
+    /// <summary>The on-screen controls of one layout; the steering buttons show only for the Button control.</summary>
+    static void Controls(string name, Transform parent, string layout)
+    {
+        Transform side = Go(name, parent).transform;
+        Listener(side.gameObject, "Layout", layout);
+        ButtonDir dir = Add<ButtonDir>("ButtonDir", side);
+        dir.speed = 2f;
+        Listener(dir.gameObject, "Control", "Button");
+        Button(dir, "SetHorizontal", "-1", "0", "1");
+        InputCor pedals = Add<InputCor>("InputCor", side);
+        Button(pedals, "SetGas", "0", "1");
+        Button(pedals, "SetDir", "0", "0.5", "1");
+    }
+
+    static void Listener(GameObject go, string message, string choice)
+    {
+        LayoutListener listener = go.AddComponent<LayoutListener>();
+        listener.message = message;
+        listener.choice = choice;
     }
 
     static void Marker(string name, Vector3 position, float yaw)

@@ -81,6 +81,23 @@ public abstract class GameTest : IDisposable
         return path.Length > 1 ? found.transform.Find(path[1]).gameObject : found;
     }
 
+    /// <summary>What the game and its stand-ins log while the action runs.</summary>
+    protected static string Log(Action action)
+    {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
+    }
+
     protected static T Find<T>(string name) where T : Component => Find(name).GetComponent<T>();
     protected static bool Shown(string name) => Find(name).activeInHierarchy;
     protected static string Text(string name) => Find<UILabel>(name).text;

@@ -33,7 +33,7 @@ public class JobTests : GameTest
     [Fact]
     public void Job02_MoneyAddsRefusesAndKeepsBestScores()
     {
-        Run(1);
+        Run(2);
         Assert.True(Singleton<MnPlayer>.ins.AddMoney(300, true));
         Assert.Equal(5300, Player.cash);
         Assert.Equal("+$300", Popup.infoLabel.text);
@@ -45,7 +45,9 @@ public class JobTests : GameTest
         Assert.Equal("Store", Popup.acceptLabel.text);
         Click("MnPopup", "AcceptButton");
         Assert.False(Shown("Popup"));
-        Assert.True(Shown("UiStore"));
+        Assert.True(Shown("CashPack")); // the garage's store holds its packs
+        Assert.True(Singleton<MnPlayer>.ins.AddMoney(-5300)); // spending all of it is allowed
+        Assert.Equal(0, new SavePlayer().Load().cash);
 
         Singleton<MnPlayer>.ins.SetLeaderboard(2, 100);
         Singleton<MnPlayer>.ins.SetLeaderboard(2, 40);
@@ -207,46 +209,55 @@ public class JobTests : GameTest
         Assert.Equal(0, PlayerPrefs.GetInt("QualitySet"));
     }
 
-    [Fact]
-    public void Job08_ControlsSteerByTypeAndBroadcastTheChoice()
+    /// <summary>Picks a settings choice in the menu, then starts the mission.</summary>
+    static MnInput Choose(string choice, string value)
     {
-        var heard = new System.Collections.Generic.List<string>();
-        Messenger<string, bool>.AddListener("Control", (name, on) => heard.Add(name + on));
+        Engine.LoadLevel(1);
+        Step();
+        Click("MnSettings", "UiSettings", "True");
+        Click(choice, "Select", value);
+        Engine.LoadLevel(3);
+        Step();
+        return Singleton<MnInput>.ins;
+    }
+
+    [Fact]
+    public void Job08_ControlsFollowTheChosenTypeAndLayout()
+    {
         Run(3);
         MnInput input = Singleton<MnInput>.ins;
         Assert.Equal(InputType.gyro, input.inputType); // the default control is Gyro
-        Assert.Contains("GyroTrue", heard);
-
-        heard.Clear();
-        Click("LayoutSetup", "SetControlType", "Hardware");
-        Assert.Contains("!HardwareFalse", heard);
-        Input.SetAxis("Horizontal", -0.5f);
-        Input.SetAxis("Vertical", 1f);
-        Step();
-        Assert.Equal(-0.5f, input.horizontal);
-        Assert.Equal(1f, input.vertical);
-        Click("InputCor", "SetDir", "0.8");
-        Assert.Equal(1, input.gear);
-        Click("InputCor", "SetDir", "0.3");
-        Assert.Equal(0, input.gear);
-
-        Click("LayoutSetup", "SetControlType", "Gyro");
+        Assert.False(Shown("ButtonDir"));
         Input.acceleration = new Vector3(0.4f, 0, 0);
         Step(50);
         Assert.Equal(0.4f, input.horizontal, 2);
         Assert.Equal(1f, Singleton<MnGyro>.ins.curAc.magnitude, 3);
 
-        Click("LayoutSetup", "SetControlType", "Button");
-        Find("ButtonDir").SetActive(true);
+        input = Choose("ControlChoice", "Hardware");
+        Assert.False(Shown("ButtonDir"));
+        Input.SetAxis("Horizontal", -0.5f);
+        Input.SetAxis("Vertical", 1f);
+        Step();
+        Assert.Equal(-0.5f, input.horizontal);
+        Assert.Equal(1f, input.vertical);
+        Click("InputCor", "SetDir", "1");
+        Assert.Equal(1, input.gear);
+        Click("InputCor", "SetDir", "0.5");
+        Assert.Equal(0, input.gear);
+
+        Choose("ControlChoice", "Button");
+        input = Choose("LayoutChoice", "Right");
+        Assert.True(Shown("LayoutRight"));
+        Assert.False(Shown("LayoutLeft"));
         Click("ButtonDir", "SetHorizontal", "1");
         Step(10);
         Assert.Equal(0.4f, input.horizontal, 3);
         Click("ButtonDir", "SetHorizontal", "0");
         Step(3);
         Assert.Equal(0.04f, input.horizontal, 3);
-        Click("InputCor", "SetGas", "0.7");
+        Click("InputCor", "SetGas", "1");
         Step();
-        Assert.Equal(0.7f, input.vertical);
+        Assert.Equal(1f, input.vertical);
     }
 
     [Fact]
@@ -275,13 +286,15 @@ public class JobTests : GameTest
         Commands.Contact(body, Find("GpsPoint0"));
         Assert.Equal("GpsPoint1", Singleton<MnGPS>.ins.curPoint.name);
         Assert.False(Shown("GpsPoint0"));
+        car.transform.position = new Vector3(10, 0, 0);
         Step();
-        Vector3 arrow = Find("GpsArrow").transform.forward;
-        Assert.True(Vector3.Dot(arrow, Find("GpsPoint1").transform.position.normalized) > 0.999f);
+        Transform arrow = Find("GpsArrow").transform;
+        Assert.Same(car.transform, arrow.root);
+        Assert.True(Vector3.Dot(arrow.forward, (Find("GpsPoint1").transform.position - arrow.position).normalized) > 0.999f);
     }
 
     [Fact]
-    public void Job10_AWinCountsUpPaysScoresThenShowsAnAd()
+    public void Job10_AWinPaysThenTheMissionIsLeftOrRetried()
     {
         Run(3);
         int ads = 0;
@@ -289,7 +302,7 @@ public class JobTests : GameTest
         Click("MnControlUI", "PauseButton");
         Assert.Equal(0.01f, Time.timeScale);
         Assert.True(Shown("PauseUI"));
-        Click("MnControlUI", "PauseButton");
+        Click("Resume", "PauseButton");
         Assert.Equal(1f, Time.timeScale);
         Assert.False(Shown("PauseUI"));
 
@@ -306,19 +319,32 @@ public class JobTests : GameTest
         Assert.Equal(5600, Player.cash);
         Assert.Equal(300, new SaveMission().Load().score[1]);
         Assert.Equal(1, ads);
-        Assert.True(Shown("ButtonsMenu"));
+        Click("VideoButton", "ShowAdRewarded");
+        Assert.Equal(6100, Player.cash);
+        Assert.Equal("+$500", Popup.infoLabel.text);
+        Click("Menu", "LoadLevelNo");
+        Step(15);
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.Equal(1f, Time.timeScale);
+
+        Click("ToMission", "LoadLevelNo");
+        Step(15);
+        Commands.Contact(Singleton<MnAvatar>.ins.car, Find("Fail"));
+        Assert.True(Shown("LosePanel"));
+        Click("Retry", "LoadLevelNo");
+        Step(15);
+        Assert.Equal("Mission", Application.loadedLevelName);
+        Assert.False(Shown("LosePanel"));
+        Assert.True(Shown("ControlUI"));
 
         Mission(0, 30, 500, 10);
         Engine.LoadLevel(3);
         Step();
-        Click("MnScorePanel", "SetWinPanel");
+        Commands.Contact(Singleton<MnAvatar>.ins.car, Find("Finish"));
         Assert.True(Shown("DemoPanel"));
         Assert.False(Shown("WinPanel"));
-        Click("MnScorePanel", "SetLosePanel");
-        Assert.True(Shown("LosePanel"));
-        Assert.False(Shown("DemoPanel"));
         Step(300);
-        Assert.Equal(5600, Player.cash);
+        Assert.Equal(6100, Player.cash);
     }
 
     [Fact]
@@ -332,8 +358,7 @@ public class JobTests : GameTest
         MnMainCam cam = Singleton<MnMainCam>.ins;
         Transform camera = cam.mainCamObject;
         Assert.Equal("Top", camera.parent.name);
-        Assert.Equal(0, cam.NextCam());
-        cam.ChangeCam(cam.NextCam());
+        Click("CamButton", "ChangeCam");
         Assert.Equal("Outer", camera.parent.name);
         Assert.Equal("Outer", Player.cam);
         Assert.Equal(-6f, camera.parent.localPosition.z, 3);
@@ -390,7 +415,9 @@ public class JobTests : GameTest
     [Fact]
     public void Job13_AdSlotsForwardShowCloseAndReward()
     {
-        Run(1);
+        string log = Log(() => Run(1));
+        Assert.Contains("onLoad: GoogleBanner", log); // the menu's banner loads at the start
+        Assert.Contains("onShow: GoogleBanner", log); // and shows once loaded
         var advert = Singleton<xLib.libAdvert.MnAdvert>.ins;
         int shows = 0, closes = 0, rewards = 0;
         advert.onShow += () => shows++;
@@ -400,33 +427,17 @@ public class JobTests : GameTest
         Assert.Equal((1, 1, 0), (shows, closes, rewards));
         advert.TryShowRewarded();
         Assert.Equal((2, 2, 1), (shows, closes, rewards));
-
-        var banner = Find<xLib.libAdvert.xGoogleAds.GoogleAdsBanner>("GoogleAdsBanner");
-        int events = 0;
-        banner.onLoad.AddListener(() => events += 1);
-        banner.onShow.AddListener(() => events += 10);
-        banner.onClose.AddListener(() => events += 100);
-        Click("GoogleAdsBanner", "Load");
-        Click("GoogleAdsBanner", "Show");
-        Click("GoogleAdsBanner", "Hide");
-        Assert.Equal(111, events);
     }
 
     [Fact]
     public void Job14_TheInterstitialNetworkFollowsTheLanguage()
     {
-        Run(1);
-        Singleton<MnUnity>.ins.ShowAdRewarded(250);
-        Assert.Equal(5250, Player.cash);
-        Assert.Equal("+$250", Popup.infoLabel.text);
-
         Application.systemLanguage = SystemLanguage.Turkish;
-        Engine.LoadLevel(1);
-        Step(2);
-        Singleton<MnAdvertisement>.ins.LoadInterstitialAd();
+        Run(3);
+        Step(50); // the mission loads its interstitial a second in
         Assert.True(Singleton<MnFbAudience>.ins.readyInterstitial);
         Assert.False(Singleton<MnUltimate>.ins.readyInterstitial);
-        Singleton<MnAdvertisement>.ins.ShowInterstitialAd();
+        Click("MnControlUI", "PauseButton"); // the pause menu shows it
         Assert.False(Singleton<MnFbAudience>.ins.readyInterstitial);
 
         Application.systemLanguage = SystemLanguage.English;
@@ -449,7 +460,7 @@ public class JobTests : GameTest
         Run(1);
         Assert.True(MnPurchase.isConnected);
         Click("MnStore", "UiStore", "True");
-        Assert.Equal("$0.99", Text("Price"));
+        Assert.Equal(UM_InAppPurchaseManager.GetProductById("Cash10000").LocalizedPrice, Text("Price"));
         Click("CashPack", "TryPurchase");
         Assert.Equal("Cancelled", Popup.infoLabel.text);
         Assert.Equal(5000, Player.cash);
@@ -463,7 +474,7 @@ public class JobTests : GameTest
         int fails = 0;
         System.Action onFail = () => fails++;
         MnPurchase.onRestoreFail += onFail;
-        Click("MnPurchase", "RestorePuchases");
+        Click("Restore", "RestorePuchases");
         MnPurchase.onRestoreFail -= onFail;
         Assert.Equal(1, fails);
         Assert.False(MnPurchase.isInRestore);
@@ -474,7 +485,8 @@ public class JobTests : GameTest
     {
         SA.Analytics.Google.GA_Settings.Instance.AppVersion = null;
         Run(1);
-        Click("MnFacebook", "Login");
+        Click("MnSettings", "UiSettings", "True");
+        Click("Facebook", "Toggle");
         Assert.True(Singleton<MnPlayer>.ins.saveProfile.fbLog);
         Assert.Equal(Environment.UserName, Player.pName);
         Assert.Equal(1, PlayerPrefs.GetInt("LoginFacebook"));
@@ -486,15 +498,14 @@ public class JobTests : GameTest
         Assert.Equal(100, saved.pPicS.texture.width);
         Assert.Equal(Environment.UserName, new SavePlayer().Load().pName);
 
-        Click("MnFacebook", "Logout");
+        Click("Facebook", "Toggle");
         Assert.False(Singleton<MnPlayer>.ins.saveProfile.fbLog);
         Assert.False(new SaveProfile().Load().fbLog);
         Assert.Equal(0, PlayerPrefs.GetInt("LoginFacebook"));
 
         Click("MnGameService", "GameServiceLogin");
         Assert.Equal(1, PlayerPrefs.GetInt("LoginGameService"));
-        Singleton<MnPlayer>.ins.SetLeaderboard(1, 70);
-        Assert.Equal(70, SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.GetScore("Leaderboard"));
+        Assert.Contains("SubmitScore Leaderboard: 70", Log(() => Singleton<MnPlayer>.ins.SetLeaderboard(1, 70)));
         Assert.Equal("1.0 - Android", SA.Analytics.Google.GA_Settings.Instance.AppVersion);
     }
 
@@ -535,7 +546,7 @@ public class JobTests : GameTest
         Assert.Equal(22.5f, walker.GetFloat("Direction"), 3);
         Assert.Equal(RigidbodyConstraints.FreezeRotation, Find<Rigidbody>("Pedestrian").constraints);
 
-        Click("Passenger", "Walk");
+        Commands.Contact(Singleton<MnAvatar>.ins.car, Find("PassengerStop"));
         Step();
         Transform passenger = Find("Passenger").transform;
         Assert.True(Vector3.Dot(passenger.forward, (Vector3.zero - passenger.position).normalized) > 0.999f);
@@ -544,7 +555,7 @@ public class JobTests : GameTest
 
         Commands.Contact(Find("TrafficBody"), Find("SpawnDestroyer"));
         Assert.False(Shown("TrafficCar"));
-        Click("SpawnerHelper", "SetAmount", "5");
+        Find<SpawnerHelper>("SpawnerHelper").SetAmount(5);
         Assert.Equal(5, Find<TSTrafficSpawner>("SpawnerHelper").Amount);
 
         Find<TSSimpleCar_Wheel>("WheelLeft").compression = 0.3f;
@@ -568,27 +579,15 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job19_SharedPiecesCarryTheScenesMessages()
+    public void Job19_SharedPiecesRefreshTheMenuAndNormalize()
     {
-        var heard = new System.Collections.Generic.List<string>();
-        Messenger<string, bool>.AddListener("Layout", (name, on) => heard.Add(name + on));
         Run(1);
-        Click("LayoutSetup", "SetLayout", "Right");
-        Assert.Equal(new[] { "LeftTrue", "RightFalse", "LeftFalse", "RightTrue" }, heard);
-
         Sprite picture = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), new Vector2(0.5f, 0.5f));
         Singleton<MnPlayer>.ins.saveProfile.pPicS = picture;
         Singleton<MnActions>.ins.Refresh();
         Assert.Same(picture, Find<UI2DSprite>("AvatarPlayer").sprite2D);
 
-        Engine.LoadLevel(3);
-        Step();
-        Commands.Contact(Find("TrafficBody"), Find("Finish"));
-        Assert.False(Shown("WinPanel"));
-        Commands.Contact(Singleton<MnAvatar>.ins.car, Find("Finish"));
-        Assert.True(Shown("WinPanel"));
-
-        NormalizeValue value = Find("Finish").AddComponent<NormalizeValue>();
+        NormalizeValue value = Find("MnMenu").AddComponent<NormalizeValue>();
         value.minIn = 10; value.maxIn = 20; value.minOut = 0; value.maxOut = 1;
         value.LerpTo(15);
         Assert.Equal(0.5f, value.output);

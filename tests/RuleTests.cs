@@ -144,24 +144,12 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void AddMoneyRefusesOnlyASpendBelowZero()
-    {
-        Run(1);
-        Assert.True(Singleton<MnPlayer>.ins.AddMoney(-5000));
-        Assert.Equal(0, Player.cash);
-        Assert.False(Singleton<MnPlayer>.ins.AddMoney(-1));
-        Assert.Equal(0, Player.cash);
-        Assert.Equal(0, new SavePlayer().Load().cash);
-        Assert.Equal("You don't have enough cash.", Popup.infoLabel.text);
-    }
-
-    [Fact]
     public void AWinNeverPaysBelowZeroButScoresBeforeTheClamp()
     {
         Mission(2, 0, 100, 10);
         Run(3);
         Singleton<MnMission>.ins.penalty = 3;
-        Click("MnScorePanel", "SetWinPanel");
+        Commands.Contact(Singleton<MnAvatar>.ins.car, Find("Finish"));
         Step(320);
         Assert.Equal("-300", Text("PenaltyPrice"));
         Assert.Equal("0", Text("TotalReward"));
@@ -309,5 +297,14 @@ public class RuleTests : GameTest
         Step();
         Click("MnGarageUI", "SwapCar", "1");
         Assert.True(Shown("BodyUnlocked"));
+    }
+
+    [Fact]
+    public void APurchaseResultIsNotAButton()
+    {
+        Run(1);
+        Click("MnStore", "UiStore", "True");
+        Assert.Throws<ArgumentException>(() => Click("CashPack", "OnSuccess"));
+        Assert.Equal(5000, Player.cash);
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for Unity's Application, Screen, QualitySettings, SystemInfo and PlayerPrefs.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 namespace UnityEngine
@@ -24,8 +25,8 @@ namespace UnityEngine
             get { return RuntimePlatform.Android; }
         }
 
-        /// <summary>The device's language; the host may set it.</summary>
-        public static SystemLanguage systemLanguage = SystemLanguage.English;
+        /// <summary>The device's language, from this machine's locale (LANG); a test may set it.</summary>
+        public static SystemLanguage systemLanguage = Language(CultureInfo.CurrentUICulture);
         public static string version = "1.0";
         public static int targetFrameRate = -1;
 
@@ -42,6 +43,22 @@ namespace UnityEngine
                 dataPath = value;
                 PlayerPrefs.Reload();
             }
+        }
+
+        /// <summary>The language of a culture by its English name; the C locale counts as English.</summary>
+        static SystemLanguage Language(CultureInfo culture)
+        {
+            while (!culture.IsNeutralCulture && !culture.Equals(CultureInfo.InvariantCulture))
+            {
+                culture = culture.Parent;
+            }
+            if (culture.Equals(CultureInfo.InvariantCulture))
+            {
+                return SystemLanguage.English;
+            }
+            SystemLanguage language;
+            string name = new string(Array.FindAll(culture.EnglishName.ToCharArray(), char.IsLetter));
+            return Enum.TryParse(name, true, out language) ? language : SystemLanguage.Unknown;
         }
 
         internal static string PrefsFile

@@ -33,19 +33,21 @@ namespace UnityEngine
 
 namespace UnityEngine.Audio
 {
-    /// <summary>Exposed parameters by name; a cleared one has no override.</summary>
+    /// <summary>Exposed parameters by name, each change logged; a cleared one has no override.</summary>
     public class AudioMixer : Object
     {
         readonly Dictionary<string, float> values = new Dictionary<string, float>();
 
         public bool SetFloat(string name, float value)
         {
+            Debug.Log("AudioMixer " + name + ": " + value);
             values[name] = value;
             return true;
         }
 
         public bool ClearFloat(string name)
         {
+            Debug.Log("AudioMixer " + name + ": cleared");
             return values.Remove(name);
         }
 

@@ -66,11 +66,6 @@ namespace UnityEngine
             get { return dataPath.TrimEnd('/', '\\') + ".prefs"; }
         }
 
-        public static int loadedLevel
-        {
-            get { return Engine.loadedLevel; }
-        }
-
         public static string loadedLevelName
         {
             get { return Engine.loadedLevelName; }
@@ -142,11 +137,6 @@ namespace UnityEngine
         public static void SetQualityLevel(int index, bool applyExpensiveChanges)
         {
             level = Mathf.Clamp(index, 0, names.Length - 1);
-        }
-
-        public static void SetQualityLevel(int index)
-        {
-            SetQualityLevel(index, true);
         }
     }
 

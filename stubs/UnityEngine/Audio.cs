@@ -5,7 +5,6 @@ namespace UnityEngine
 {
     public class AudioClip : Object
     {
-        public float length = 60f;
     }
 
     public class AudioSource : Behaviour

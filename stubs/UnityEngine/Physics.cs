@@ -21,7 +21,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public float distance { get; set; }
-        public Vector3 point { get; set; }
         public Collider collider { get; set; }
 
         public Transform transform
@@ -33,7 +32,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     /// <summary>A sphere centred at its transform.</summary>
@@ -94,7 +92,7 @@ namespace UnityEngine
                     if (distance >= 0 && distance <= maxDistance && distance < best)
                     {
                         best = distance;
-                        hitInfo = new RaycastHit { distance = distance, point = origin + dir * distance, collider = sphere };
+                        hitInfo = new RaycastHit { distance = distance, collider = sphere };
                     }
                 }
             }

@@ -78,12 +78,6 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 localEulerAngles
         {
             get { return localRotation.eulerAngles; }
@@ -110,11 +104,6 @@ namespace UnityEngine
             Vector3 scale = lossyScale;
             Vector3 local = Quaternion.Inverse(rotation) * (point - position);
             return new Vector3(local.x / scale.x, local.y / scale.y, local.z / scale.z);
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
         }
 
         public Vector3 InverseTransformDirection(Vector3 direction)

@@ -1,7 +1,9 @@
 // The engine's part: the game's scenes and assets, built in code as the editor would have saved them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.Events;
@@ -78,13 +80,13 @@ public static class Scenes
         button.arguments = arguments;
     }
 
-    /// <summary>A button whose tap runs what the scene sets: a fixed argument, or more than one call.</summary>
-    static void Button(GameObject go, string method, EventDelegate.Callback onClick)
+    /// <summary>A button whose tap runs what the scene sets, in order: a fixed argument, or more than one call.</summary>
+    static SceneButton Button(GameObject go, string method, params EventDelegate.Callback[] onClick)
     {
         SceneButton button = go.AddComponent<SceneButton>();
         button.method = method;
-        button.onClick = new List<EventDelegate>();
-        EventDelegate.Set(button.onClick, onClick);
+        button.onClick = onClick.Select(call => new EventDelegate(call)).ToList();
+        return button;
     }
 
     /// <summary>A button that loads a level through MnLoader.</summary>
@@ -568,14 +570,13 @@ public static class Scenes
         }
 
         MnControlUI control = Add<MnControlUI>("MnControlUI");
-        Button(control, "PauseButton");
         control.controlUI = Go("ControlUI", control.transform);
         control.pauseUI = Go("PauseUI", control.transform, false);
-        Button(Go("Resume", control.pauseUI.transform), "PauseButton", control.PauseButton);
-        Loader("Menu", control.pauseUI.transform, 1);
         MnAdvertisement advertisement = Singleton<MnAdvertisement>.ins;
         advertisement.gameObject.AddComponent<OnStart_>().eventUnity = Event(() => advertisement.LoadInterstitialAdLate(1f));
-        control.pauseUI.AddComponent<OnEnable_>().eventUnity = Event(advertisement.ShowInterstitialAd);
+        Button(Go("PauseButton", control.controlUI.transform), "PauseButton", control.PauseButton, advertisement.ShowInterstitialAd);
+        Button(Go("Resume", control.pauseUI.transform), "PauseButton", control.PauseButton);
+        Loader("Menu", control.pauseUI.transform, 1);
         Controls("LayoutLeft", control.controlUI.transform, "Left");
         Controls("LayoutRight", control.controlUI.transform, "Right");
         Button(Go("CamButton", control.controlUI.transform), "ChangeCam", () => Singleton<MnMainCam>.ins.ChangeCam(Singleton<MnMainCam>.ins.NextCam()));
@@ -616,6 +617,9 @@ public static class Scenes
         Add<SpawnDestroyer>("SpawnDestroyer").gameObject.AddComponent<SphereCollider>().radius = 4f;
         SpawnerHelper spawner = Add<SpawnerHelper>("SpawnerHelper");
         spawner.tsTrafficSpawner = spawner.gameObject.AddComponent<TSTrafficSpawner>();
+        Button(spawner, "SetAmount", "0", "10", "20");
+        Button(spawner, "SetRefreshTime", "1", "5");
+        Button(spawner, "ResetPos");
 
         FlareAngle flare = Add<FlareAngle>("Flare");
         flare.flare = flare.gameObject.AddComponent<LensFlare>();
@@ -624,7 +628,10 @@ public static class Scenes
         flare.transform.LookAt(Vector3.zero);
     }
 
-    /// <summary>The on-screen controls of one layout; the steering buttons show only for the Button control.</summary>
+    /// <summary>
+    /// The on-screen controls of one layout; the steering buttons show only for the Button control,
+    /// the steering wheel, held where it is turned, only for the SteeringWheel control.
+    /// </summary>
     static void Controls(string name, Transform parent, string layout)
     {
         Transform side = Go(name, parent).transform;
@@ -633,6 +640,13 @@ public static class Scenes
         dir.speed = 2f;
         Listener(dir.gameObject, "Control", "Button");
         Button(dir, "SetHorizontal", "-1", "0", "1");
+        GameObject wheel = Go("SteeringWheel", side);
+        Listener(wheel, "Control", "SteeringWheel");
+        foreach (string angle in new[] { "-1", "-0.5", "0", "0.5", "1" })
+        {
+            float value = float.Parse(angle, CultureInfo.InvariantCulture);
+            Button(wheel, "SetHorizontal", () => Singleton<MnInput>.ins.SetHorizontal(value)).arguments = new[] { angle };
+        }
         InputCor pedals = Add<InputCor>("InputCor", side);
         Button(pedals, "SetGas", "0", "1");
         Button(pedals, "SetDir", "0", "0.5", "1");

@@ -228,6 +228,7 @@ public class JobTests : GameTest
         MnInput input = Singleton<MnInput>.ins;
         Assert.Equal(InputType.gyro, input.inputType); // the default control is Gyro
         Assert.False(Shown("ButtonDir"));
+        Assert.False(Shown("SteeringWheel"));
         Input.acceleration = new Vector3(0.4f, 0, 0);
         Step(50);
         Assert.Equal(0.4f, input.horizontal, 2);
@@ -249,6 +250,7 @@ public class JobTests : GameTest
         input = Choose("LayoutChoice", "Right");
         Assert.True(Shown("LayoutRight"));
         Assert.False(Shown("LayoutLeft"));
+        Assert.False(Shown("SteeringWheel"));
         Click("ButtonDir", "SetHorizontal", "1");
         Step(10);
         Assert.Equal(0.4f, input.horizontal, 3);
@@ -258,6 +260,12 @@ public class JobTests : GameTest
         Click("InputCor", "SetGas", "1");
         Step();
         Assert.Equal(1f, input.vertical);
+
+        input = Choose("ControlChoice", "SteeringWheel");
+        Assert.False(Shown("ButtonDir"));
+        Click("SteeringWheel", "SetHorizontal", "-0.5");
+        Step(2);
+        Assert.Equal(-0.5f, input.horizontal); // held where it is turned
     }
 
     [Fact]
@@ -299,7 +307,7 @@ public class JobTests : GameTest
         Run(3);
         int ads = 0;
         Singleton<xLib.libAdvert.MnAdvert>.ins.onShow += () => ads++;
-        Click("MnControlUI", "PauseButton");
+        Click("PauseButton", "PauseButton");
         Assert.Equal(0.01f, Time.timeScale);
         Assert.True(Shown("PauseUI"));
         Click("Resume", "PauseButton");
@@ -331,6 +339,7 @@ public class JobTests : GameTest
         Step(15);
         Commands.Contact(Singleton<MnAvatar>.ins.car, Find("Fail"));
         Assert.True(Shown("LosePanel"));
+        Assert.False(Shown("PauseButton"));
         Click("Retry", "LoadLevelNo");
         Step(15);
         Assert.Equal("Mission", Application.loadedLevelName);
@@ -437,7 +446,7 @@ public class JobTests : GameTest
         Step(50); // the mission loads its interstitial a second in
         Assert.True(Singleton<MnFbAudience>.ins.readyInterstitial);
         Assert.False(Singleton<MnUltimate>.ins.readyInterstitial);
-        Click("MnControlUI", "PauseButton"); // the pause menu shows it
+        Click("PauseButton", "PauseButton"); // the pause tap shows it
         Assert.False(Singleton<MnFbAudience>.ins.readyInterstitial);
 
         Application.systemLanguage = SystemLanguage.English;
@@ -555,8 +564,8 @@ public class JobTests : GameTest
 
         Commands.Contact(Find("TrafficBody"), Find("SpawnDestroyer"));
         Assert.False(Shown("TrafficCar"));
-        Find<SpawnerHelper>("SpawnerHelper").SetAmount(5);
-        Assert.Equal(5, Find<TSTrafficSpawner>("SpawnerHelper").Amount);
+        Click("SpawnerHelper", "SetAmount", "20");
+        Assert.Equal(20, Find<TSTrafficSpawner>("SpawnerHelper").Amount);
 
         Find<TSSimpleCar_Wheel>("WheelLeft").compression = 0.3f;
         Find<TSSimpleCar_Wheel>("WheelRight").compression = 0.1f;

@@ -26,9 +26,8 @@ public static class ArrayEx
     /// </summary>
     public static T Get<T>(ref T[] source, int index, bool setNull = true, bool initilize = true) where T : new()
     {
-        // setNull defaults to true, so by default the slot is replaced with a new T() and the
-        // existing item is lost before it is read.
-        if (setNull)
+        // With setNull a missing or null slot gets a new T(); an existing item is kept.
+        if (setNull && (source == null || index >= source.Length || source[index] == null))
         {
             Set<T>(ref source, index, new T(), initilize);
         }

@@ -48,7 +48,7 @@ public class DBM0 : ScriptableObject {
     }
 
     /// <summary>
-    /// -1 means a random index in [0, Length). An index past the end returns what ArrayEx.Get gives
+    /// -1 means a random index in [0, Length). An index past the end, or an empty array, gives null
     /// instead of throwing.
     /// </summary>
     public AssetMainM GetByIndex(int index)
@@ -59,7 +59,7 @@ public class DBM0 : ScriptableObject {
 
         curSelection   = index;
 
-        return assets.Get<AssetMainM>(curSelection);
+        return assets != null && curSelection < assets.Length ? assets[curSelection] : null;
     }
 
     /// <summary>
@@ -79,13 +79,13 @@ public class DBM0 : ScriptableObject {
             curSelection    = assets.Length - 1;
         }
 
-        return assets.Get<AssetMainM>(curSelection);
+        return assets != null && curSelection < assets.Length ? assets[curSelection] : null;
     }
 
     public AssetMainM GetRandom()
     {
         curSelection    = Random.Range(0, assets.Length);
-        return assets.Get<AssetMainM>(curSelection);
+        return assets != null && curSelection < assets.Length ? assets[curSelection] : null;
     }
 }
 

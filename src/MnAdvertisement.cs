@@ -29,32 +29,40 @@ public class MnAdvertisement : Singleton<MnAdvertisement>
         {
             MnDebug.Log("LoadUrlXml Ok");
 
-            XmlDocument doc = new XmlDocument();
-            doc.LoadXml(www.text);
-
-            string keyNow = "key";
-            #if UNITY_EDITOR_WIN && UNITY_5
-            keyNow = "pc";
-            #elif UNITY_ANDROID
-            keyNow = "idAndroid";
-            #elif UNITY_IOS
-            keyNow = "idIos";
-            #endif
-
-            infoAdvert = new Dictionary<string, string>();
-            infoAdvert.Clear();
-            MnDebug.Log(keyNow);
-
-            foreach (XmlNode node in doc.GetElementsByTagName("InfoAdvert"))
+            // A list that does not parse counts as a failed load.
+            try
             {
-                string key = node["key"].InnerText;
-                string id = node[keyNow].InnerText;
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(www.text);
 
-                MnDebug.Log(key + ": " + id);
-                infoAdvert.Add(key, id);
+                string keyNow = "key";
+                #if UNITY_EDITOR_WIN && UNITY_5
+                keyNow = "pc";
+                #elif UNITY_ANDROID
+                keyNow = "idAndroid";
+                #elif UNITY_IOS
+                keyNow = "idIos";
+                #endif
+
+                infoAdvert = new Dictionary<string, string>();
+                infoAdvert.Clear();
+                MnDebug.Log(keyNow);
+
+                foreach (XmlNode node in doc.GetElementsByTagName("InfoAdvert"))
+                {
+                    string key = node["key"].InnerText;
+                    string id = node[keyNow].InnerText;
+
+                    MnDebug.Log(key + ": " + id);
+                    infoAdvert.Add(key, id);
+                }
+
+                TryGetIds();
             }
-
-            TryGetIds();
+            catch (System.Exception e)
+            {
+                MnDebug.Log("LoadUrlXml fail: " + e.Message);
+            }
         }
         else
         {

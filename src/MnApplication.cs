@@ -6,7 +6,7 @@ public class MnApplication : Singleton<MnApplication>
     public int VSync;
     public int targetFPS;
     public static bool isGamePaused;
-    float lastTimeScale;
+    float lastTimeScale = 1f;
 
     void Start()
     {

@@ -68,6 +68,7 @@ public class MnFacebook : Singleton<MnFacebook>
 
     private void OnLogout()
     {
+        SPFacebook.OnLogOut -= OnLogout;
         // Stored as 0 so a later launch knows the player logged out.
         PlayerPrefs.SetInt("LoginFacebook", 0);
         Singleton<MnPlayer>.ins.saveProfile.fbLog = false;

@@ -16,7 +16,10 @@ public class MnGameService : Singleton<MnGameService>
     public void GameServiceLogin()
     {
         MnDebug.Log("LoginGameService");
-        // Subscribed before Connect so the callbacks are not missed.
+        // Subscribed before Connect so the callbacks are not missed; an earlier login's handlers are
+        // removed first, so they do not stack.
+        UM_GameServiceManager.OnPlayerDisconnected -= OnPlayerDisconnected;
+        UM_GameServiceManager.OnPlayerConnected -= OnPlayerConnected;
         UM_GameServiceManager.OnPlayerDisconnected += OnPlayerDisconnected;
         UM_GameServiceManager.OnPlayerConnected += OnPlayerConnected;
         SA.Common.Pattern.Singleton<UM_GameServiceManager>.Instance.Connect();

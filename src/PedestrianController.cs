@@ -28,8 +28,8 @@ public class PedestrianController : MonoBehaviour
 
 	void UpdateSpeed (out float carSpeed)
 	{
-		// Reports world-space z velocity as the speed.
-		carSpeed = body.velocity.z;
+		// Reports the walking speed, whatever the direction.
+		carSpeed = body.velocity.magnitude;
 	}
 
 	void OnAIUpdate (float steering, float brake, float throttle, bool isUpSideDown)

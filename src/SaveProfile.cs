@@ -71,8 +71,8 @@ public class SaveProfile : ISerializable
 		info.AddValue ("fbLog", fbLog);
 
 		// Every save re-encodes the current sprite's texture as JPG, so the stored picture is
-		// lossy.
-		byte[] bytes = pPicS.texture.EncodeToJPG ();
+		// lossy. Without a picture none is stored.
+		byte[] bytes = pPicS != null ? pPicS.texture.EncodeToJPG () : null;
 		info.AddValue ("pPicB", bytes);
 			
 	}

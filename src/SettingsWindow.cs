@@ -91,6 +91,7 @@ public class SettingsWindow : MonoBehaviour {
     void OnQualityChange() {
         Debug.Log("QualitySet");
         Singleton<MnQuality>.ins.onQualityChange -= OnQualityChange;
+        Singleton<MnQuality>.ins.onQualityCancel -= OnQualityCancel;
         PlayerPrefs.SetInt("QualitySet", 1);
         Singleton<MnPlayer>.ins.savePlayer.quality = quality.value;
         Save();
@@ -98,6 +99,7 @@ public class SettingsWindow : MonoBehaviour {
 
     void OnQualityCancel() {
         Singleton<MnQuality>.ins.onQualityCancel -= OnQualityCancel;
+        Singleton<MnQuality>.ins.onQualityChange -= OnQualityChange;
         quality.value = Singleton<MnPlayer>.ins.savePlayer.quality;
     }
 
@@ -119,8 +121,8 @@ public class SettingsWindow : MonoBehaviour {
     void ResetNow() {
         DeleteAllSingleton();
         // Set after StPlayerPrefs.DeleteAll, so the flag is kept through the reset.
-        PlayerPrefs.SetInt("ResetGame", 1);
         StPlayerPrefs.DeleteAll();
+        PlayerPrefs.SetInt("ResetGame", 1);
         Application.LoadLevel(1);
     }
 

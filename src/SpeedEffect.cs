@@ -39,6 +39,10 @@ public class SpeedEffect : MonoBehaviour
         {
             xTransform = GetComponentInParent<TransformEx>();
         }
+        else
+        {
+            xTransform = null;
+        }
 
         if (!work || xTransform == null)
         {

@@ -1,5 +1,6 @@
 // One test per job of JOBS.md, through the host's scenes as the player plays them.
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -450,9 +451,15 @@ public class JobTests : GameTest
         Assert.False(Singleton<MnFbAudience>.ins.readyInterstitial);
 
         Application.systemLanguage = SystemLanguage.English;
+        string bad = Path.Combine(Application.persistentDataPath, "bad.xml");
+        File.WriteAllText(bad, "<Adverts><InfoAdvert>");
         for (int level = 1; level <= 2; level++) // the menu, then the garage: each scene's own MnUltimate
         {
             Engine.LoadLevel(level);
+            if (level == 2) // a list that does not parse: the default network
+            {
+                Singleton<MnAdvertisement>.ins.urlPath = "file://" + bad + "?v=1";
+            }
             Step(2);
             Singleton<MnAdvertisement>.ins.LoadInterstitialAd();
             Assert.False(Singleton<MnFbAudience>.ins.readyInterstitial);
@@ -511,6 +518,8 @@ public class JobTests : GameTest
         Assert.False(Singleton<MnPlayer>.ins.saveProfile.fbLog);
         Assert.False(new SaveProfile().Load().fbLog);
         Assert.Equal(0, PlayerPrefs.GetInt("LoginFacebook"));
+        new SaveProfile { fbLog = true }.Save(); // a profile without a picture
+        Assert.True(new SaveProfile().Load().fbLog);
 
         Click("MnGameService", "GameServiceLogin");
         Assert.Equal(1, PlayerPrefs.GetInt("LoginGameService"));
@@ -529,6 +538,8 @@ public class JobTests : GameTest
         Assert.Equal(0, QualitySettings.vSyncCount);
         Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 
+        Engine.Pause(false); // as the device does at the start
+        Assert.Equal(1f, Time.timeScale);
         Engine.Pause(true);
         Assert.Equal((0f, true), (Time.timeScale, AudioListener.pause));
         Engine.Pause(false);

@@ -33,6 +33,8 @@ public class RuleTests : GameTest
         Assert.Equal(2, assets.FindIndex(a => a.id == 5));
         Assert.Equal(-1, assets.FindIndex(a => a.id == 6));
         Assert.Equal(-1, ((AssetMain[])null).FindIndex(a => true));
+        Assert.Equal(5, ArrayEx.Get(ref assets, 2).id); // kept, not replaced
+        Assert.Same(ArrayEx.Get(ref assets, 4), assets[4]); // made where missing
 
         int[] shorter = { 1, 2 }, longer = { 3, 4, 5 };
         ArrayEx.MergeArray(ref shorter, new[] { 8, 9, 10 });
@@ -67,6 +69,7 @@ public class RuleTests : GameTest
         types.db0 = new[] { null, cars };
         Assert.Null(types.GetByID(0, 1));
         Assert.Equal("Sedan", types.GetByID(1, 1).assetName);
+        Assert.Null(ScriptableObject.CreateInstance<DBM0>().GetByIndex(0)); // no component made with new
     }
 
     [Fact]
@@ -204,6 +207,19 @@ public class RuleTests : GameTest
                 }
             }
             Assert.Equal(new[] { 1, 2, 0, 1, 2, 1, 2, 1 }, shown); // DEFAULT 1 2 0; US 2 1
+
+            string bad = Path.Combine(Application.persistentDataPath, "bad.xml");
+            File.WriteAllText(bad, "<Order><DEFAULT><v>2</v><v>x</v></DEFAULT></Order>");
+            MnIdPlatform ids = Singleton<MnIdPlatform>.ins;
+            ids.ids = ids.ids.Append(new IdPlatform { key = "Bad", idAndroid = "file://" + bad + "?v=1" }).ToArray();
+            xLib.libAdvert.xAdvert badSlot = UnityEngine.Object.Instantiate(Singleton<xLib.libAdvert.MnAdvert>.ins.interstitial);
+            badSlot.key = "Bad";
+            Step(3);
+            Assert.Equal(new byte[] { 2, 1 }, badSlot.indexOrder); // a list that does not parse keeps the one it had
+            int badShows = 0;
+            badSlot.onShow += () => badShows++;
+            badSlot.TryShow();
+            Assert.Equal(1, badShows);
         }
         finally
         {

@@ -76,21 +76,31 @@ namespace xLib.libAdvert
 
 			if (www.error == null)
 			{
-				XmlDocument docXml = new XmlDocument();
-				// A null XmlResolver stops the parser from fetching external DTDs or entities.
-				docXml.XmlResolver = null;
-				docXml.LoadXml(www.text);
+				// A list that does not parse counts as a failed load and keeps the order it had.
+				List<byte> orderOld = new List<byte>(indexOrder);
+				try
+				{
+					XmlDocument docXml = new XmlDocument();
+					// A null XmlResolver stops the parser from fetching external DTDs or entities.
+					docXml.XmlResolver = null;
+					docXml.LoadXml(www.text);
 
-				// DEFAULT is applied first and the region second, so a region entry overrides the
-				// default. A missing tag leaves the order unchanged.
-				UseXmlNodeList(docXml.GetElementsByTagName("DEFAULT"));
+					// DEFAULT is applied first and the region second, so a region entry overrides the
+					// default. A missing tag leaves the order unchanged.
+					UseXmlNodeList(docXml.GetElementsByTagName("DEFAULT"));
 
-				string region = "DEFAULT";
-				region = PreciseLocale.GetRegion();
+					string region = "DEFAULT";
+					region = PreciseLocale.GetRegion();
 
-				UseXmlNodeList(docXml.GetElementsByTagName(region));
+					UseXmlNodeList(docXml.GetElementsByTagName(region));
 
-				isXmlSuccess = true;
+					isXmlSuccess = true;
+				}
+				catch (System.Exception e)
+				{
+					Debug.Log(e);
+					indexOrder = orderOld;
+				}
 			}
 
 			www.Dispose();

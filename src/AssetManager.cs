@@ -103,8 +103,7 @@ public class DBM1 : ScriptableObject {
             return null;
         }
 
-        AssetMainM temp = db0.Get(type1).GetByID(id);
-        return temp;
+        return db0.Get(type1).GetByID(id);
     }
 
     public AssetMainM GetByIndex(byte type1, byte index)
@@ -114,8 +113,7 @@ public class DBM1 : ScriptableObject {
             return null;
         }
 
-        AssetMainM temp = db0.Get(type1).GetByIndex(index);
-        return temp;
+        return db0.Get(type1).GetByIndex(index);
     }
 
     public AssetMainM GetByOrder(byte type1, int value)
@@ -125,7 +123,6 @@ public class DBM1 : ScriptableObject {
             return null;
         }
 
-        AssetMainM temp = db0.Get(type1).GetByOrder(value);
-        return temp;
+        return db0.Get(type1).GetByOrder(value);
     }
 }

@@ -4,7 +4,7 @@ public class BodyTrigger : MonoBehaviour {
     private EffectsBody effectsBody;
 
     void Start() {
-        effectsBody = ((GameObject)transform.root.gameObject).GetComponent<EffectsBody>();
+        effectsBody = transform.root.gameObject.GetComponent<EffectsBody>();
     }
 
     void OnTriggerEnter(Collider other) {

@@ -113,8 +113,7 @@ public class DB1 : ScriptableObject {
             return null;
         }
 
-        AssetMain temp = db0.Get(type1).GetByID(id);
-        return temp;
+        return db0.Get(type1).GetByID(id);
     }
 
     public AssetMain GetByIndex(byte type1, byte index)
@@ -124,8 +123,7 @@ public class DB1 : ScriptableObject {
             return null;
         }
 
-        AssetMain temp = db0.Get(type1).GetByIndex(index);
-        return temp;
+        return db0.Get(type1).GetByIndex(index);
     }
 
     public AssetMain GetByOrder(byte type1, int value)
@@ -135,7 +133,6 @@ public class DB1 : ScriptableObject {
             return null;
         }
 
-        AssetMain temp = db0.Get(type1).GetByOrder(value);
-        return temp;
+        return db0.Get(type1).GetByOrder(value);
     }
 }

@@ -14,7 +14,7 @@ public class MnAnalytics : Singleton<MnAnalytics>
         base.Awake();
 
         // For example "1.2 - Android".
-        SetVersion(Application.version.ToString() + " - " + Application.platform.ToString());
+        SetVersion(Application.version + " - " + Application.platform.ToString());
 
         Manager.StartTracking();
     }

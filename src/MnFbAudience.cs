@@ -109,7 +109,7 @@ public class MnFbAudience : Singleton<MnFbAudience>
 
         if (value)
         {
-            interstitialAd.Register(base.gameObject);
+            interstitialAd.Register(gameObject);
             interstitialAd.InterstitialAdDidLoad = () => InterstitialAdDidLoad();
             interstitialAd.InterstitialAdDidFailWithError = (error) => InterstitialAdDidFailWithError();
             interstitialAd.InterstitialAdWillLogImpression = () => InterstitialAdWillLogImpression();

@@ -27,7 +27,7 @@ public class MnScene : Singleton<MnScene> {
     void SpawnClientAvatar() {
         GameObject tempCarPrefab = Singleton<MnAssets>.ins.dbBody.GetByID(Singleton<MnPlayer>.ins.savePlayer.lastCar).gameObject;
 
-        GameObject tempCar = (GameObject)Instantiate(tempCarPrefab, Singleton<MnMission>.ins.spawnPoint.position, Singleton<MnMission>.ins.spawnPoint.rotation);
+        GameObject tempCar = Instantiate(tempCarPrefab, Singleton<MnMission>.ins.spawnPoint.position, Singleton<MnMission>.ins.spawnPoint.rotation);
         BuilderAll tempBuilderAll = tempCar.GetComponent<BuilderAll>();
 
         SaveAssetBody tempSavedCar = Singleton<MnAssets>.ins.dbSaveAssetBody.GetByID(Singleton<MnPlayer>.ins.savePlayer.lastCar) as SaveAssetBody;
@@ -47,12 +47,12 @@ public class MnScene : Singleton<MnScene> {
     }
 
     void SetCameraTarget(Transform parent) {     
-        GameObject tempCam = (GameObject)Instantiate(Singleton<MnAssets>.ins.mainCam);
+        GameObject tempCam = Instantiate(Singleton<MnAssets>.ins.mainCam);
         tempCam.GetComponent<MnMainCam>().SetTarget(parent);
     }
 
     void SetChilds(Transform parent) {
-        GameObject tempBody = (GameObject)Instantiate(Singleton<MnAssets>.ins.bodyChild);
+        GameObject tempBody = Instantiate(Singleton<MnAssets>.ins.bodyChild);
         // Reset after parenting puts the child at the car's origin.
         tempBody.transform.SetParent(parent);
         tempBody.transform.Reset();

@@ -6,7 +6,7 @@ public class SpawnPointGarage : MonoBehaviour {
     /// Spawns the player's last car at this point.
     /// </summary>
     void Start() {
-        GameObject tempCar = (GameObject)Instantiate(Singleton<MnAssets>.ins.dbBody.GetByID(Singleton<MnPlayer>.ins.savePlayer.lastCar).gameObject, transform.position, transform.rotation);
+        Instantiate(Singleton<MnAssets>.ins.dbBody.GetByID(Singleton<MnPlayer>.ins.savePlayer.lastCar).gameObject, transform.position, transform.rotation);
     }
 
 }

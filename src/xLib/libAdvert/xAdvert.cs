@@ -57,8 +57,7 @@ namespace xLib.libAdvert
 		{
 			tryCount++;
 
-			string urlPlatform = string.Empty;
-			urlPlatform = MnIdPlatform.GetIdPlatform(key);
+			string urlPlatform = MnIdPlatform.GetIdPlatform(key);
 
 			if (string.IsNullOrEmpty(urlPlatform))
 			{
@@ -89,8 +88,7 @@ namespace xLib.libAdvert
 					// default. A missing tag leaves the order unchanged.
 					UseXmlNodeList(docXml.GetElementsByTagName("DEFAULT"));
 
-					string region = "DEFAULT";
-					region = PreciseLocale.GetRegion();
+					string region = PreciseLocale.GetRegion();
 
 					UseXmlNodeList(docXml.GetElementsByTagName(region));
 

@@ -75,43 +75,43 @@ public class MnScorePanel : Singleton<MnScorePanel> {
         Singleton<MnGeneralAudio>.ins.coinLoop.Play();
 
         float timer = 0f;
-        float timer2 = 0f;
-        // Each stage takes about one second; timer2 can slightly pass 1, but Lerp clamps it.
+        float progress = 0f;
+        // Each stage takes about one second; progress can slightly pass 1, but Lerp clamps it.
         while (timer < 1f) {
             timer += Time.unscaledDeltaTime;
-            timer2 = timer / 1f;
+            progress = timer / 1f;
 
-            baseReward.text = Mathf.Lerp(0, Singleton<MnMission>.ins.cash, timer2).ToString("F0");
+            baseReward.text = Mathf.Lerp(0, Singleton<MnMission>.ins.cash, progress).ToString("F0");
 
             yield return new WaitForEndOfFrame();
         }
 
         timer = 0f;
-        timer2 = 0f;
+        progress = 0f;
         while (timer < 1f) {
             timer += Time.unscaledDeltaTime;
-            timer2 = timer / 1f;
+            progress = timer / 1f;
 
-            timeLabel.text = Mathf.Lerp(0, Singleton<MnMission>.ins.time, timer2).ToString("F1") + " S";
-            timeReward.text = Mathf.Lerp(0, Singleton<MnMission>.ins.time * Singleton<MnMission>.ins.cashSecond, timer2).ToString("F0");
+            timeLabel.text = Mathf.Lerp(0, Singleton<MnMission>.ins.time, progress).ToString("F1") + " S";
+            timeReward.text = Mathf.Lerp(0, Singleton<MnMission>.ins.time * Singleton<MnMission>.ins.cashSecond, progress).ToString("F0");
 
             yield return new WaitForEndOfFrame();
         }
 
         timer = 0f;
-        timer2 = 0f;
+        progress = 0f;
         while (timer < 1f) {
             timer += Time.unscaledDeltaTime;
-            timer2 = timer / 1f;
+            progress = timer / 1f;
 
-            penaltyLabel.text = Mathf.Lerp(0, Singleton<MnMission>.ins.penalty, timer2).ToString("F0");
-            penaltyPrice.text = "-" + Mathf.Lerp(0, Singleton<MnMission>.ins.penalty * 100, timer2).ToString("F0");
+            penaltyLabel.text = Mathf.Lerp(0, Singleton<MnMission>.ins.penalty, progress).ToString("F0");
+            penaltyPrice.text = "-" + Mathf.Lerp(0, Singleton<MnMission>.ins.penalty * 100, progress).ToString("F0");
 
             yield return new WaitForEndOfFrame();
         }
 
         timer = 0f;
-        timer2 = 0f;
+        progress = 0f;
         // Total = cash + time * cashSecond - penalty * 100; e.g. 500 + 30 * 10 - 2 * 100 = 600.
         int totalMoney = Mathf.CeilToInt(Singleton<MnMission>.ins.cash + Singleton<MnMission>.ins.time * Singleton<MnMission>.ins.cashSecond - Singleton<MnMission>.ins.penalty * 100);
         // The score is half the money, worked out before the clamp, so it can be negative when the
@@ -124,10 +124,10 @@ public class MnScorePanel : Singleton<MnScorePanel> {
         // The totals stage lasts two seconds.
         while (timer < 2f) {
             timer += Time.unscaledDeltaTime;
-            timer2 = timer / 2f;
+            progress = timer / 2f;
 
-            totalScore.text = Mathf.Lerp(0, tempScore, timer2).ToString("F0");
-            totalReward.text = Mathf.Lerp(0, totalMoney, timer2).ToString("F0");
+            totalScore.text = Mathf.Lerp(0, tempScore, progress).ToString("F0");
+            totalReward.text = Mathf.Lerp(0, totalMoney, progress).ToString("F0");
 
             yield return new WaitForEndOfFrame();
         }
